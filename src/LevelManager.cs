@@ -388,6 +388,7 @@ public class LevelManager : MonoBehaviour {
 			gameplayobj[0].SetActive(true);
 			gameplayobj[1].SetActive(true);
 
+			StartCoroutine (startM1());
 			Images[2].SetActive(true);
 			Images[1].SetActive(false);
 			targettext[3].enabled=true;
