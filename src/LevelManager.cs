@@ -1195,7 +1195,7 @@ public class LevelManager : MonoBehaviour {
 			Images[4].SetActive(false);
 			
 			
-			if(m2var)
+			if(!m2var)
 			{
 				for (s1=0; s1<24; s1++)
 				{
@@ -1212,7 +1212,7 @@ public class LevelManager : MonoBehaviour {
 				targets2=0;
 				questSystem.SetActive(true);
 				cfpp.SetActive(true);
-				m2var = false;
+				m2var = true;
 			}
 			
 			if (!nami)
@@ -1269,7 +1269,7 @@ public class LevelManager : MonoBehaviour {
 			Images[5].SetActive(false);
 			
 			
-			if(!m2var)
+			if(m2var)
 			{
 				for (s1=0; s1<24; s1++)
 				{
@@ -1286,7 +1286,7 @@ public class LevelManager : MonoBehaviour {
 				targets2=0;
 				questSystem.SetActive(true);
 				cfpp.SetActive(true);
-				m2var = true;
+				m2var = false;
 			}
 			
 			

@@ -12,6 +12,14 @@ public class JobTests
 		return level;
 	}
 
+	// The player touches a collider on each layer, then a few frames run.
+	static void Take(LevelManager level, params int[] layers)
+	{
+		foreach (int layer in layers)
+			MissionScene.Touch(level, layer);
+		Host.Run(0.1f);
+	}
+
 	[Fact]
 	public void StartSetsUpTheSavedMission()
 	{
@@ -35,5 +43,36 @@ public class JobTests
 		Host.Run(3);
 		Assert.True(level.Cam1.enabled);
 		Assert.False(level.Cam2.enabled);
+	}
+
+	[Fact]
+	public void EachWinSetsUpTheNextMissionFromM5ToM8()
+	{
+		LevelManager level = Play("M5");
+		level.Canvases[4].enabled = false;
+		for (int i = 0; i < 2; i++)
+		{
+			level.shark = false;
+			Take(level, 23, 22);
+		}
+		Assert.Equal("M6", level.curMissions);
+		Assert.Equal("M6", PlayerPrefs.GetString("Missionrs"));
+		Assert.True(level.Canvases[4].enabled);
+		Assert.Equal(new[] { 0, 0, 0 }, new[] { level.targets, level.targets1, level.targets2 });
+		Take(level, 23);
+		Assert.Equal("M6", level.curMissions);
+
+		level.nami = false;
+		Take(level, 14, 23);
+		Take(level, 14, 23);
+		Assert.Equal("M7", level.curMissions);
+		level.nami = false;
+		Take(level, 15, 22);
+		level.nami = false;
+		Take(level, 22);
+		Assert.False(level.Canvases[7].enabled);
+		Take(level, 22);
+		Assert.Equal("M8", level.curMissions);
+		Assert.True(level.Canvases[7].enabled);
 	}
 }
