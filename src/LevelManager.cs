@@ -262,17 +262,15 @@ public class LevelManager : MonoBehaviour {
 		// change both together. For example, 75 seconds left gives a bar size of 0.5.
 		timeRemaining = 150;
 
-		// scorePoints copies prevScore before prevScore is loaded from PlayerPrefs below. Moving
-		// the load changes which total gets saved by the mission blocks.
+		// This is the running total across missions. UpdateScr adds to it, and each mission
+		// completion writes it back as "TotalScore", so it is loaded before scorePoints copies it.
+		prevScore = PlayerPrefs.GetInt ("TotalScore");
 		scorePoints = prevScore;
 		Setscore ();
 		playerH = PlayerStartHealth;
 		playerMH = PlayerMaxHealth;
 
 		lives = StartAmountOfLives;
-		// This is the running total across missions. UpdateScr adds to it, and each mission
-		// completion writes it back as "TotalScore".
-		prevScore = PlayerPrefs.GetInt ("TotalScore");
 		//------------------update path game----------
 		for (s1=0; s1<24; s1++)
 		{

@@ -75,4 +75,21 @@ public class JobTests
 		Assert.Equal("M8", level.curMissions);
 		Assert.True(level.Canvases[7].enabled);
 	}
+
+	[Fact]
+	public void TheTotalLastsFromStartToStartAndAwardsAddToIt()
+	{
+		PlayerPrefs.SetInt("TotalScore", 250);
+		LevelManager level = Play("M1");
+		Assert.All(new[] { level.Screentext, level.pauseTotalscoretext, level.CongTotalscore, level.Failtotalscore }, t => Assert.Equal("250", t.text));
+		Assert.Equal(250, PlayerPrefs.GetInt("TotalScore"));
+
+		level.UpdateScr(50);
+		Host.Run(0.1f);
+		Assert.All(new[] { level.LevelscorePause, level.CongLevelscore, level.faillevelscoretext }, t => Assert.Equal("50", t.text));
+		Assert.Equal("300", level.Screentext.text);
+		Take(level, 8, 8, 8, 8);
+		Assert.Equal("M2", level.curMissions);
+		Assert.Equal(550, PlayerPrefs.GetInt("TotalScore"));
+	}
 }
