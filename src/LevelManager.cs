@@ -129,12 +129,13 @@ public class LevelManager : MonoBehaviour {
 		targets2+=targts;
 	}
 	/// <summary>
-	/// Lowers PlayerHealth and the bar only. The death check in Update reads playerH, which this
-	/// method leaves unchanged.
+	/// Lowers health and also copies it into playerH, which is the value Update tests for death and
+	/// low health.
 	/// </summary>
 	public void Updatehealth(int helth){
 		
 		PlayerHealth-=helth;
+		playerH=PlayerHealth;
 		bar.size=PlayerHealth/100f;
 	}
 
@@ -764,6 +765,7 @@ public class LevelManager : MonoBehaviour {
 		if (levelDecsion == 0 && !levelfailed)
 		{
 			StartCoroutine (WaitTwoSeconds());
+			Play_FAil();
 
 			levelfailed=true;
 		

@@ -92,4 +92,25 @@ public class JobTests
 		Assert.Equal("M2", level.curMissions);
 		Assert.Equal(550, PlayerPrefs.GetInt("TotalScore"));
 	}
+
+	[Fact]
+	public void DamageToZeroKillsThePlayerAndLosesTheLevel()
+	{
+		LevelManager level = Play("M1");
+		Host.Run(3);
+		level.Updatehealth(40);
+		Host.Run(0.1f);
+		Assert.Equal(0.6f, level.bar.size, 3);
+		Assert.Equal(-1, level.levelDecsion);
+
+		level.Updatehealth(60);
+		Host.Run(0.1f);
+		Assert.False(level.OurPlayer.GetComponent<PlayerController>().enabled);
+		Assert.Equal(0, level.levelDecsion);
+		Assert.Same(level.soundfail, level.audio.clip);
+		Assert.True(level.audio.isPlaying);
+		Host.Run(3);
+		Assert.True(level.Canvases[0].enabled);
+		Assert.Equal(0, Time.timeScale);
+	}
 }
