@@ -235,6 +235,7 @@ public class LevelManager : MonoBehaviour {
 		swimers = true;
 		yatch = true;
 		boat = true;		
+		shark = true;
 		crystal = true;
 		diamond = true;
 	

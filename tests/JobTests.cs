@@ -35,6 +35,7 @@ public class JobTests
 		Assert.True(level.Canvases[3].enabled && level.Canvases[4].enabled);
 		Assert.Equal(1f, level.fuel.size, 2);
 		Assert.Equal(1f, level.bar.size);
+		Assert.Equal(new[] { 0, 0 }, new[] { level.targets, level.targets1 });
 
 		level = Play("");
 		Assert.Equal("M1", level.curMissions);
