@@ -95,8 +95,10 @@ namespace UnityEngine
 		// Turns the position and the facing by angle degrees about the axis through point.
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
-			position = point + Rotate(position - point, axis * (1 / axis.magnitude), angle * Math.PI / 180);
-			forward = Rotate(forward, axis * (1 / axis.magnitude), angle * Math.PI / 180);
+			Vector3 unit = axis * (1 / axis.magnitude);
+			double radians = angle * Math.PI / 180;
+			position = point + Rotate(position - point, unit, radians);
+			forward = Rotate(forward, unit, radians);
 		}
 
 		static Vector3 Rotate(Vector3 v, Vector3 k, double radians)
@@ -195,7 +197,8 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			for (int frame = 0; frame < Math.Round(seconds * 30); frame++)
+			double frames = Math.Round(seconds * 30);
+			for (int frame = 0; frame < frames; frame++)
 			{
 				Time.deltaTime = Time.timeScale / 30;
 				Time.time += Time.deltaTime;
