@@ -81,7 +81,7 @@ public static class MissionScene
 	{
 		string texts = string.Join(" ", level.targettext.Select((t, i) => t.enabled ? i + "=" + t.text : null).Where(s => s != null));
 		string canvases = string.Join(",", level.Canvases.Select((c, i) => c.enabled ? i.ToString() : null).Where(s => s != null));
-		string cameras = (level.Cam1.enabled ? "Cam1 " : "") + (level.Cam2.enabled ? "Cam2" : "");
+		string cameras = (level.Cam1.enabled ? "Cam1 " : "") + (level.Cam2.enabled ? "Cam2 " : "");
 		return string.Format(CultureInfo.InvariantCulture,
 			"{0} | targettext {1} | total {2} level {3} | time {4:0.0} | health {5:0.00} fuel {6:0.00} | canvases {7} | {8}| timeScale {9}",
 			level.curMissions, texts, level.Screentext.text, level.LevelscorePause.text, TimeLeft(level),
