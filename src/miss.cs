@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class miss : MonoBehaviour {
 	public Camera cam;
-	public miss() {
-	}
 	
 	void Start () {
 		// Throws if cam is unassigned in the Inspector; Start runs once.
