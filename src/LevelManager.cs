@@ -696,7 +696,7 @@ public class LevelManager : MonoBehaviour {
 		
 	}
 
-	bool m2var = false;
+	bool evenMissionSetUp = false;
 
 	/// <summary>
 	/// Shows the mission intro canvas for 3 seconds, then restores normal time and the player
@@ -838,10 +838,10 @@ public class LevelManager : MonoBehaviour {
 			targettext[0].enabled=true;
 			targettext[0].text=targets.ToString();
 			targettext[17].enabled=true;
-			// m2var flips at each mission change. A mission's setup block runs only while the flag
-			// still holds the value the previous mission left, then flips it so the setup does not
-			// repeat every frame.
-			if (m2var)
+			// evenMissionSetUp flips at each mission change: an even mission's setup sets it true and
+			// an odd one's sets it false. A mission's setup block runs only while the flag still
+			// holds the value the previous mission left, so the setup does not repeat every frame.
+			if (evenMissionSetUp)
 
 			{
 				for (int ss=6; ss<10; ss++)
@@ -860,7 +860,7 @@ public class LevelManager : MonoBehaviour {
 				targets2=0;
 				questSystem.SetActive(true);
 				cfpp.SetActive(true);
-				m2var = false;
+				evenMissionSetUp = false;
 			}
 			
 			
@@ -893,7 +893,7 @@ public class LevelManager : MonoBehaviour {
 			targettext[1].text=targets.ToString();
 			targettext[2].text=targets1.ToString();
 			
-			if(!m2var)
+			if(!evenMissionSetUp)
 			{
 				for (int a=0; a<6; a++)
 				{
@@ -912,7 +912,7 @@ public class LevelManager : MonoBehaviour {
 				targets2=0;
 				questSystem.SetActive(true);
 				cfpp.SetActive(true);
-				m2var = true;
+				evenMissionSetUp = true;
 			}
 			// The pickup flags work as one-shot signals. OnTriggerEnter clears a flag, and Update
 			// counts it once and sets it back to true. A flag cleared while a different mission is
@@ -968,7 +968,7 @@ public class LevelManager : MonoBehaviour {
 			
 			targettext[3].text=targets.ToString();
 			targettext[4].text=targets1.ToString();
-			if(m2var)
+			if(evenMissionSetUp)
 			{
 				for (s1=7; s1<12; s1++)
 				{
@@ -988,7 +988,7 @@ public class LevelManager : MonoBehaviour {
 				targets2=0;
 				questSystem.SetActive(true);
 				cfpp.SetActive(true);
-				m2var = false;
+				evenMissionSetUp = false;
 			}
 
 			if (!human)
@@ -1040,7 +1040,7 @@ public class LevelManager : MonoBehaviour {
 			
 			Images[3].SetActive(true);
 			Images[2].SetActive(false);
-			if(!m2var)
+			if(!evenMissionSetUp)
 			{
 				for (s1=0; s1<12; s1++)
 				{
@@ -1062,7 +1062,7 @@ public class LevelManager : MonoBehaviour {
 				targets2=0;
 				questSystem.SetActive(true);
 				cfpp.SetActive(true);
-				m2var = true;
+				evenMissionSetUp = true;
 			}
 			if (!shark)
 			{
@@ -1121,7 +1121,7 @@ public class LevelManager : MonoBehaviour {
 			Images[4].SetActive(true);
 			Images[3].SetActive(false);
 			
-			if(m2var)
+			if(evenMissionSetUp)
 			{
 				for (s1=0; s1<24; s1++)
 				{
@@ -1139,7 +1139,7 @@ public class LevelManager : MonoBehaviour {
 				targets1=0;
 				targets2=0;
 				cfpp.SetActive(true);
-				m2var = false;
+				evenMissionSetUp = false;
 			}
 			
 			if (!shark)
@@ -1196,7 +1196,7 @@ public class LevelManager : MonoBehaviour {
 			Images[4].SetActive(false);
 			
 			
-			if(!m2var)
+			if(!evenMissionSetUp)
 			{
 				for (s1=0; s1<24; s1++)
 				{
@@ -1213,7 +1213,7 @@ public class LevelManager : MonoBehaviour {
 				targets2=0;
 				questSystem.SetActive(true);
 				cfpp.SetActive(true);
-				m2var = true;
+				evenMissionSetUp = true;
 			}
 			
 			if (!nami)
@@ -1270,7 +1270,7 @@ public class LevelManager : MonoBehaviour {
 			Images[5].SetActive(false);
 			
 			
-			if(m2var)
+			if(evenMissionSetUp)
 			{
 				for (s1=0; s1<24; s1++)
 				{
@@ -1287,7 +1287,7 @@ public class LevelManager : MonoBehaviour {
 				targets2=0;
 				questSystem.SetActive(true);
 				cfpp.SetActive(true);
-				m2var = false;
+				evenMissionSetUp = false;
 			}
 			
 			
@@ -1332,7 +1332,7 @@ public class LevelManager : MonoBehaviour {
 			
 			
 			Images[9].SetActive(false);
-			if(!m2var)
+			if(!evenMissionSetUp)
 			{
 				for (s1=0; s1<24; s1++)
 				{
@@ -1345,7 +1345,7 @@ public class LevelManager : MonoBehaviour {
 				targets2=0;
 				questSystem.SetActive(true);
 				cfpp.SetActive(true);
-				m2var = true;
+				evenMissionSetUp = true;
 			}
 
 		}
