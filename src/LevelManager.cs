@@ -600,7 +600,7 @@ public class LevelManager : MonoBehaviour {
 	/// after 2 seconds. In the editor no advert is shown. If Unity Ads is not ready, LeadBolt is
 	/// used instead.
 	/// </summary>
-	IEnumerator WaitThreeSeconds()
+	IEnumerator WinReward()
 	{
 		UpdateScr(50);
 		Updatehealths(30f);
@@ -628,7 +628,7 @@ public class LevelManager : MonoBehaviour {
 	/// pause. The pause is set after the wait, because WaitForSeconds uses scaled time and would
 	/// not finish with timeScale at 0.
 	/// </summary>
-	IEnumerator WaitTwoSeconds()
+	IEnumerator FailSequence()
 	{
 		Cam1.enabled=false;
 		Cam2.enabled=true;
@@ -754,9 +754,9 @@ public class LevelManager : MonoBehaviour {
 
 		if (levelDecsion == 1 )
 		{
-			// While levelDecsion stays 1, a new WaitThreeSeconds starts every frame, since nothing
+			// While levelDecsion stays 1, a new WinReward starts every frame, since nothing
 			// here resets it.
-			StartCoroutine (WaitThreeSeconds());
+			StartCoroutine (WinReward());
 			
 			
 			
@@ -765,7 +765,7 @@ public class LevelManager : MonoBehaviour {
 		// every later frame.
 		if (levelDecsion == 0 && !levelfailed)
 		{
-			StartCoroutine (WaitTwoSeconds());
+			StartCoroutine (FailSequence());
 			Play_FAil();
 
 			levelfailed=true;
@@ -867,7 +867,7 @@ public class LevelManager : MonoBehaviour {
 			// M1 is won at 4 targets. Each layer 8 pickup adds one target.
 			if(curMissions== "M1"&&targets>=4)
 			{
-				StartCoroutine (WaitThreeSeconds());
+				StartCoroutine (WinReward());
 				Play_WIN();
 				
 				PlayerPrefs.SetInt ("TotalScore", scorePoints);
@@ -944,7 +944,7 @@ public class LevelManager : MonoBehaviour {
 			if(curMissions=="M2" && !bed)
 			{
 				
-				StartCoroutine (WaitThreeSeconds());
+				StartCoroutine (WinReward());
 				
 				PlayerPrefs.SetInt ("TotalScore", scorePoints);
 				Play_WIN();
@@ -1008,7 +1008,7 @@ public class LevelManager : MonoBehaviour {
 			{
 				
 			
-				StartCoroutine (WaitThreeSeconds());
+				StartCoroutine (WinReward());
 			
 				Play_WIN();
 				
@@ -1090,7 +1090,7 @@ public class LevelManager : MonoBehaviour {
 				
 			{
 				
-				StartCoroutine (WaitThreeSeconds());
+				StartCoroutine (WinReward());
 				Play_WIN();
 
 
@@ -1165,7 +1165,7 @@ public class LevelManager : MonoBehaviour {
 
 				
 			{
-				StartCoroutine (WaitThreeSeconds());
+				StartCoroutine (WinReward());
 				Play_WIN();
 				
 				PlayerPrefs.SetInt ("TotalScore", scorePoints);
@@ -1242,7 +1242,7 @@ public class LevelManager : MonoBehaviour {
 			if (curMissions=="M6" && targets>=1 && targets1>=2 && targets2>=3)
 				
 			{
-				StartCoroutine (WaitThreeSeconds());
+				StartCoroutine (WinReward());
 				Play_WIN();
 				PlayerPrefs.SetInt ("TotalScore", scorePoints);
 				PlayerPrefs.SetString("Missionrs","M7");
@@ -1314,7 +1314,7 @@ public class LevelManager : MonoBehaviour {
 			    )
 				
 			{
-				StartCoroutine (WaitThreeSeconds());
+				StartCoroutine (WinReward());
 				Play_WIN();
 				PlayerPrefs.SetInt ("TotalScore", scorePoints);
 				PlayerPrefs.SetString("Missionrs","M8");
