@@ -328,7 +328,7 @@ public class LevelManager : MonoBehaviour {
 			}
 			WildAnimal[1].SetActive(false);
 			WildAnimal[2].SetActive(false);
-			StartCoroutine (startM1());
+			StartCoroutine (startMission());
 			
 			Images[0].SetActive(true);
 			targets=0;
@@ -360,7 +360,7 @@ public class LevelManager : MonoBehaviour {
 			targettext[17].enabled=false;
 			Cam2.enabled=false;
 			Cam1.enabled=true;
-			StartCoroutine (startM1());
+			StartCoroutine (startMission());
 			
 			Images[1].SetActive(true);
 			targets=0;
@@ -388,7 +388,7 @@ public class LevelManager : MonoBehaviour {
 			gameplayobj[0].SetActive(true);
 			gameplayobj[1].SetActive(true);
 
-			StartCoroutine (startM1());
+			StartCoroutine (startMission());
 			Images[2].SetActive(true);
 			Images[1].SetActive(false);
 			targettext[3].enabled=true;
@@ -405,7 +405,7 @@ public class LevelManager : MonoBehaviour {
 		{
 
 			
-			StartCoroutine (startM1());
+			StartCoroutine (startMission());
 			Images[3].SetActive(true);
 
 			targettext[5].enabled=true;
@@ -442,7 +442,7 @@ public class LevelManager : MonoBehaviour {
 			targettext[10].enabled=true;
 			targettext[21].enabled=true;
 			targettext[20].enabled=false;
-			StartCoroutine (startM1());
+			StartCoroutine (startMission());
 			Images[4].SetActive(true);
 			targets=0;
 			targets1=0;
@@ -470,7 +470,7 @@ public class LevelManager : MonoBehaviour {
 			targettext[13].enabled=true;
 			targettext[22].enabled=true;
 			targettext[21].enabled=false;
-			StartCoroutine (startM1());
+			StartCoroutine (startMission());
 			Images[5].SetActive(true);
 			
 			targets=0;
@@ -504,7 +504,7 @@ public class LevelManager : MonoBehaviour {
 			targettext[16].enabled=true;
 			targettext[23].enabled=true;
 			targettext[22].enabled=false;
-			StartCoroutine (startM1());
+			StartCoroutine (startMission());
 			Images[6].SetActive(true);
 			
 			targets=0;
@@ -535,7 +535,7 @@ public class LevelManager : MonoBehaviour {
 		//level 8-------------------------------------------------
 		if (curMissions=="M8" )
 		{
-			StartCoroutine (startM1());
+			StartCoroutine (startMission());
 			Images[8].SetActive(true);
 			targets=0;
 			targets1=0;
@@ -702,7 +702,7 @@ public class LevelManager : MonoBehaviour {
 	/// Shows the mission intro canvas for 3 seconds, then restores normal time and the player
 	/// camera. The restored timeScale undoes a pause left over from a fail screen.
 	/// </summary>
-	IEnumerator startM1()
+	IEnumerator startMission()
 	{
 		Canvases[4].enabled = true;
 		yield return new WaitForSeconds(3f);
@@ -731,9 +731,9 @@ public class LevelManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// This is the M8 variant of startM1. It uses Canvases[7] and hides it again afterwards.
+	/// This is the M8 variant of startMission. It uses Canvases[7] and hides it again afterwards.
 	/// </summary>
-	IEnumerator startM2()
+	IEnumerator startLastMission()
 	{
 		Canvases[7].enabled=true;
 		yield return new WaitForSeconds(3f);
@@ -906,7 +906,7 @@ public class LevelManager : MonoBehaviour {
 				}
 				WildAnimal[1].SetActive(false);
 				WildAnimal[2].SetActive(false);
-				StartCoroutine (startM1());
+				StartCoroutine (startMission());
 				targets=0;
 				targets1=0;
 				targets2=0;
@@ -982,7 +982,7 @@ public class LevelManager : MonoBehaviour {
 				gameplayobj[18].SetActive(true);
 				gameplayobj[0].SetActive(true);
 				gameplayobj[1].SetActive(true);
-				StartCoroutine (startM1());
+				StartCoroutine (startMission());
 				targets=0;
 				targets1=0;
 				targets2=0;
@@ -1056,7 +1056,7 @@ public class LevelManager : MonoBehaviour {
 				}
 				gameplayobj[18].SetActive(true);
 				gameplayobj[8].SetActive(true);
-				StartCoroutine (startM1());
+				StartCoroutine (startMission());
 				targets=0;
 				targets1=0;
 				targets2=0;
@@ -1134,7 +1134,7 @@ public class LevelManager : MonoBehaviour {
 				{
 					gameplayobj[s2].SetActive(true);
 				}
-				StartCoroutine (startM1());
+				StartCoroutine (startMission());
 				targets=0;
 				targets1=0;
 				targets2=0;
@@ -1207,7 +1207,7 @@ public class LevelManager : MonoBehaviour {
 				{
 					gameplayobj[s2].SetActive(true);
 				}
-				StartCoroutine (startM1());
+				StartCoroutine (startMission());
 				targets=0;
 				targets1=0;
 				targets2=0;
@@ -1281,7 +1281,7 @@ public class LevelManager : MonoBehaviour {
 				{
 					gameplayobj[s2].SetActive(true);
 				}
-				StartCoroutine (startM1());
+				StartCoroutine (startMission());
 				targets=0;
 				targets1=0;
 				targets2=0;
@@ -1325,7 +1325,7 @@ public class LevelManager : MonoBehaviour {
 			
 		}
 		
-		// M8 has no completion check here; it only runs its one-time setup with startM2.
+		// M8 has no completion check here; it only runs its one-time setup with startLastMission.
 		if (curMissions=="M8" )
 		{
 			
@@ -1339,7 +1339,7 @@ public class LevelManager : MonoBehaviour {
 					WildAnimal[s1].SetActive(true);
 					
 				}
-				StartCoroutine (startM2());
+				StartCoroutine (startLastMission());
 				targets=0;
 				targets1=0;
 				targets2=0;
