@@ -117,24 +117,24 @@ public class LevelManager : MonoBehaviour {
 	{
 	}
 
-	public void UpdateTarget(int targ){
-		targets+=targ;
+	public void UpdateTarget(int count){
+		targets+=count;
 	}
-	public void UpdateTarget1(int targt){
+	public void UpdateTarget1(int count){
 		
-		targets1+=targt;
+		targets1+=count;
 	}
-	public void UpdateTarget2(int targts){
+	public void UpdateTarget2(int count){
 		
-		targets2+=targts;
+		targets2+=count;
 	}
 	/// <summary>
 	/// Lowers health and also copies it into playerH, which is the value Update tests for death and
 	/// low health.
 	/// </summary>
-	public void Updatehealth(int helth){
+	public void Updatehealth(int damage){
 		
-		PlayerHealth-=helth;
+		PlayerHealth-=damage;
 		playerH=PlayerHealth;
 		bar.size=PlayerHealth/100f;
 	}
@@ -142,9 +142,9 @@ public class LevelManager : MonoBehaviour {
 	/// <summary>
 	/// Despite the name, this adds seconds to the countdown. For example, 25 adds 25 seconds.
 	/// </summary>
-	public void Updatehealths(float helths){
+	public void Updatehealths(float seconds){
 		
-		timeRemaining+=helths;
+		timeRemaining+=seconds;
 		
 
 	}
@@ -152,9 +152,9 @@ public class LevelManager : MonoBehaviour {
 	/// Raises health and also copies it into playerH, which is the value Update tests for death and
 	/// low health.
 	/// </summary>
-	public void Updatehealthrs(int halths){
+	public void Updatehealthrs(int healing){
 		
-		PlayerHealth+=halths;
+		PlayerHealth+=healing;
 		playerH=PlayerHealth;
 		bar.size=PlayerHealth/100f;
 	}
