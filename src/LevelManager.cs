@@ -749,7 +749,7 @@ public class LevelManager : MonoBehaviour {
 		if (Cam2.enabled)
 		{
 			Cam2.transform.LookAt(OurPlayer.transform.position);
-			Cam2.transform.RotateAround (OurPlayer.transform.position, new Vector3(0,1,0), Time.deltaTime * 5);
+			Cam2.transform.RotateAround (OurPlayer.transform.position, Vector3.up, Time.deltaTime * 5);
 		}
 
 		if (levelDecsion == 1 )
