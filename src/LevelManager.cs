@@ -792,11 +792,9 @@ public class LevelManager : MonoBehaviour {
 		// it is hidden. At 15 or below this block leaves it as it was.
 		if (playerH <= 20 && playerH >15 ) {
 
-			Canvases[5].GetComponent<Canvas>();
 			Canvases[5].enabled=true;
 		} else if (playerH > 20) {
 
-			Canvases[5].GetComponent<Canvas>();
 			Canvases[5].enabled=false;
 		}
 		
@@ -815,10 +813,8 @@ public class LevelManager : MonoBehaviour {
 		// where one of its branches applies, its choice wins.
 		if (timeRemaining <= 15 && timeRemaining >10) {
 			
-			Canvases[5].GetComponent<Canvas>();
 			Canvases[5].enabled=true;
 		} else if (timeRemaining > 15) {
-			Canvases[5].GetComponent<Canvas>();
 			Canvases[5].enabled=false;
 		}
 		
