@@ -1,9 +1,9 @@
-// The jobs of ../shared/JOBS.md, each played on the example's scene through the stand-in's frame loop.
+// What the scripts do, each played on the example's scene through the stand-in's frame loop.
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-public class JobTests
+public class MissionTests
 {
 	static LevelManager Play(string mission)
 	{
